@@ -1,0 +1,30 @@
+using Microsoft.ReportingServices.DataProcessing;
+using Microsoft.ReportingServices.QueryDesigners;
+using Microsoft.ReportingServices.Interfaces;
+
+namespace Devart.Data.PostgreSql.ReportingServices.Design
+{
+    public class PostgreSqlQueryDesigner : VDTQueryDesigner
+    {
+        public override bool InitializeQueryDesigner()
+        {
+            // Without a command there is nothing to design, so returning false reports that no
+            // designer was set up.
+            if (m_command == null)
+                return false;
+
+            CommandType textType = m_command.CommandType;
+            // Text commands get the plain query editor; stored procedures and direct table access
+            // share the stored-procedure editor; any other kind returns false.
+            switch (textType)
+            {
+                case CommandType.Text:
+                    return InitQueryDesigner();
+                case CommandType.StoredProcedure:
+                case CommandType.TableDirect:
+                    return InitializeStoredProcQueryDesigner();
+            }
+            return false;
+        }
+    }
+}
