@@ -1,6 +1,5 @@
 using Microsoft.ReportingServices.DataProcessing;
 using Microsoft.ReportingServices.QueryDesigners;
-using Microsoft.ReportingServices.Interfaces;
 
 namespace Devart.Data.PostgreSql.ReportingServices.Design
 {
