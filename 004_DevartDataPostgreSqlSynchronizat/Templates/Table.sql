@@ -1,0 +1,1 @@
+CREATE TABLE {Name} ({TableColumnDefinitions}, PRIMARY KEY ({TablePrimaryKeyColumns}))

@@ -1,0 +1,3 @@
+CREATE FUNCTION {Name}() RETURNS bigint AS $$
+  SELECT nextval('{Table}')
+$$ LANGUAGE sql

@@ -1,0 +1,3 @@
+CREATE FUNCTION {Name}() RETURNS varchar AS $$
+  SELECT {Table}(NULL)
+$$ LANGUAGE sql
