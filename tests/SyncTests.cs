@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Data;
 using Devart.Data.PostgreSql;
 using Devart.Data.PostgreSql.Synchronization;
@@ -46,6 +47,16 @@ INSERT INTO product VALUES (1, 'Pen', 1.50, 'north'), (2, 'Ink', 3.00, 'south');
       return orchestrator.Synchronize();
     }
 
+    static long Count(string database, string sql)
+    {
+      return (long)TestDatabase.Scalar(database, sql);
+    }
+
+    static long Functions(string database, string pattern)
+    {
+      return Count(database, "SELECT count(*) FROM pg_proc WHERE proname LIKE '" + pattern + "'");
+    }
+
     static string Rows(string database)
     {
       return (string)TestDatabase.Scalar(database, "SELECT string_agg(id || ':' || \"Name\" || ':' || coalesce(price::text, '-'), ',' ORDER BY id) FROM product");
@@ -69,6 +80,139 @@ INSERT INTO product VALUES (1, 'Pen', 1.50, 'north'), (2, 'Ink', 3.00, 'south');
 
       SyncOperationStatistics third = Synchronize("products", SyncDirectionOrder.DownloadAndUpload);
       Assert.Equal(0, third.UploadChangesTotal + third.DownloadChangesTotal);
+    }
+
+    [Fact]
+    public void DescribesAllOrTheListedColumnsOfATable()
+    {
+      TestDatabase.Execute(A, "CREATE TABLE \"Item\" (\"ItemId\" integer, code char(4), PRIMARY KEY (\"ItemId\", code))");
+      DbSyncTableDescription product = PgSqlSyncDescriptionBuilder.GetDescriptionForTable("product", a);
+      Assert.Equal(new[] { "id", "Name", "price", "region" }, Array.ConvertAll(ToArray(product), c => c.UnquotedName));
+      DbSyncColumnDescription name = product.Columns[1], price = product.Columns[2];
+      Assert.True(product.Columns[0].IsPrimaryKey && !product.Columns[0].IsNullable);
+      Assert.Equal("character varying", name.Type);
+      Assert.Equal("40", name.Size);
+      Assert.False(name.IsNullable || name.IsPrimaryKey);
+      Assert.Equal("numeric", price.Type);
+      Assert.Equal(10, price.Precision);
+      Assert.Equal(2, price.Scale);
+      Assert.True(price.IsNullable);
+      Assert.Null(product.Columns[3].Size);
+
+      DbSyncTableDescription item = PgSqlSyncDescriptionBuilder.GetDescriptionForTable("\"Item\"", new Collection<string> { "code" }, a);
+      Assert.Single(item.Columns);
+      Assert.Equal("character", item.Columns[0].Type);
+      Assert.True(item.Columns[0].IsPrimaryKey);
+    }
+
+    static DbSyncColumnDescription[] ToArray(DbSyncTableDescription table)
+    {
+      DbSyncColumnDescription[] columns = new DbSyncColumnDescription[table.Columns.Count];
+      table.Columns.CopyTo(columns, 0);
+      return columns;
+    }
+
+    [Fact]
+    public void ProvisionsStoreTablesTriggersFunctionsAndConfiguration()
+    {
+      Provision("products");
+      foreach (string database in new[] { A, B })
+      {
+        Assert.Equal(1L, Count(database, "SELECT count(*) FROM pg_sequences WHERE sequencename = 'sync_sequence'"));
+        Assert.Equal(1L, Count(database, "SELECT count(*) FROM sync_scope_info_table WHERE scope_name = 'products'"));
+        Assert.Equal(3L, Count(database, "SELECT count(*) FROM pg_trigger WHERE tgrelid = 'product'::regclass AND NOT tgisinternal"));
+        Assert.Equal(3L, Functions(database, "product\\_%\\_trigger\\_func"));
+        Assert.Equal(4L, Functions(database, "product\\_%\\_row") + Functions(database, "product\\_select\\_changes"));
+      }
+      Assert.Equal(2L, Count(A, "SELECT count(*) FROM product_tracking_table"));
+      Assert.Equal(0L, Count(B, "SELECT count(*) FROM product_tracking_table"));
+      Assert.Equal(PgSqlSyncDescriptionBuilder.GetDescriptionForTable("product", a).Columns.Count,
+        PgSqlSyncDescriptionBuilder.GetDescriptionForTable("product", b).Columns.Count);
+
+      TestDatabase.Execute(B, "INSERT INTO product VALUES (7, 'Box', 1, 'west'), (8, 'Bag', 2, 'west')");
+      long inserted = Count(B, "SELECT sync_timestamp FROM product_tracking_table WHERE id = 7");
+      TestDatabase.Execute(B, "UPDATE product SET price = 5 WHERE id = 7; DELETE FROM product WHERE id = 8");
+      Assert.True(Count(B, "SELECT sync_timestamp FROM product_tracking_table WHERE id = 7") > inserted);
+      Assert.Equal("7:false,8:true", TestDatabase.Scalar(B, "SELECT string_agg(id || ':' || sync_row_is_tombstone, ',' ORDER BY id) FROM product_tracking_table"));
+    }
+
+    [Fact]
+    public void RefusesAnExistingTableWithOtherColumnsOrKey()
+    {
+      DbSyncScopeDescription scope = new DbSyncScopeDescription("products");
+      scope.Tables.Add(PgSqlSyncDescriptionBuilder.GetDescriptionForTable("product", a));
+      TestDatabase.Execute(B, "CREATE TABLE product (id integer, \"Name\" varchar(40) PRIMARY KEY, price numeric(10,2), region text)");
+      Assert.Throws<InvalidOperationException>(() => new PgSqlSyncScopeProvisioning(b, scope).Apply());
+      TestDatabase.Execute(B, "DROP TABLE product; CREATE TABLE product (id integer PRIMARY KEY, title text)");
+      Assert.Throws<InvalidOperationException>(() => new PgSqlSyncScopeProvisioning(b, scope).Apply());
+      Assert.Equal(0L, Count(B, "SELECT count(*) FROM pg_class WHERE relname LIKE 'sync%' OR relname LIKE '%tracking%'"));
+    }
+
+    [Fact]
+    public void ProvisionsATableInTheCallersTransaction()
+    {
+      DbSyncTableDescription table = PgSqlSyncDescriptionBuilder.GetDescriptionForTable("product", a);
+      a.Open();
+      using (PgSqlTransaction transaction = (PgSqlTransaction)a.BeginTransaction())
+      {
+        new PgSqlSyncTableProvisioning(a, table).Apply(transaction);
+        PgSqlCommand command = a.CreateCommand();
+        command.CommandText = "SELECT count(*) FROM product_tracking_table";
+        Assert.Equal(2L, command.ExecuteScalar());
+        transaction.Rollback();
+      }
+      Assert.Equal(0L, Count(A, "SELECT count(*) FROM pg_trigger WHERE NOT tgisinternal") + Functions(A, "product_%"));
+      using (PgSqlTransaction transaction = (PgSqlTransaction)a.BeginTransaction())
+      {
+        new PgSqlSyncTableProvisioning(a, table).Apply(transaction);
+        transaction.Commit();
+      }
+      Assert.Equal(2L, Count(A, "SELECT count(*) FROM product_tracking_table"));
+    }
+
+    [Fact]
+    public void DescribesAProvisionedScopeWithAndWithoutPrefixAndSchema()
+    {
+      Provision("products");
+      TestDatabase.Execute(A, "CREATE SCHEMA sync");
+      DbSyncScopeDescription other = new DbSyncScopeDescription("regions");
+      other.Tables.Add(PgSqlSyncDescriptionBuilder.GetDescriptionForTable("product", new Collection<string> { "id", "region" }, a));
+      PgSqlSyncScopeProvisioning provisioning = new PgSqlSyncScopeProvisioning(a, other);
+      provisioning.ObjectPrefix = "crm";
+      provisioning.ObjectSchema = "sync";
+      provisioning.Apply();
+
+      DbSyncScopeDescription products = PgSqlSyncDescriptionBuilder.GetDescriptionForScope("products", a);
+      Assert.Equal(4, products.Tables[0].Columns.Count);
+      Assert.Equal("Name", products.Tables[0].Columns[1].UnquotedName);
+      DbSyncScopeDescription regions = PgSqlSyncDescriptionBuilder.GetDescriptionForScope("regions", "crm", "sync", a);
+      Assert.Equal(new[] { "id", "region" }, Array.ConvertAll(ToArray(regions.Tables[0]), c => c.UnquotedName));
+      Assert.Equal(1L, Count(A, "SELECT count(*) FROM sync.crm_sync_scope_info_table"));
+      Assert.Throws<InvalidOperationException>(() => PgSqlSyncDescriptionBuilder.GetDescriptionForScope("regions", a));
+    }
+
+    [Fact]
+    public void DeprovisionsAScopeKeepingWhatAnotherScopeUsesThenTheStore()
+    {
+      Provision("products");
+      DbSyncScopeDescription regions = new DbSyncScopeDescription("regions");
+      regions.Tables.Add(PgSqlSyncDescriptionBuilder.GetDescriptionForTable("product", a));
+      new PgSqlSyncScopeProvisioning(a, regions).Apply();
+      const string Objects = "SELECT (SELECT count(*) FROM pg_trigger WHERE NOT tgisinternal) + (SELECT count(*) FROM pg_proc WHERE proname LIKE 'product%') + (SELECT count(*) FROM pg_class WHERE relname = 'product_tracking_table')";
+
+      new PgSqlSyncScopeDeprovisioning(a).DeprovisionScope("products");
+      Assert.Equal(11L, Count(A, Objects));
+      Assert.Equal("regions", TestDatabase.Scalar(A, "SELECT string_agg(scope_name, ',') FROM sync_scope_info_table"));
+
+      new PgSqlSyncScopeDeprovisioning(a).DeprovisionScope("regions");
+      Assert.Equal(0L, Count(A, Objects));
+      Assert.Equal(0L, Count(A, "SELECT count(*) FROM sync_scope_info_table"));
+      Assert.Equal(2L, Count(A, "SELECT count(*) FROM product"));
+
+      new PgSqlSyncScopeDeprovisioning(a).DeprovisionStore();
+      new PgSqlSyncScopeDeprovisioning(b).DeprovisionStore();
+      foreach (string database in new[] { A, B })
+        Assert.Equal(0L, Count(database, "SELECT (SELECT count(*) FROM pg_class WHERE relname LIKE '%sync%' OR relname LIKE '%tracking%') + (SELECT count(*) FROM pg_proc WHERE proname LIKE 'product%' OR proname LIKE 'sync%') + (SELECT count(*) FROM pg_trigger WHERE NOT tgisinternal)"));
     }
   }
 }

@@ -60,9 +60,9 @@ namespace Devart.Data.PostgreSql.Synchronization
     {
       Dictionary<string, List<string>> storeTriggers = GetDistinctStoreTriggers(scopeConfiguration);
       // When only one scope exists or no scope is given, there is nothing else to protect, and the
-      // gathered triggers are dropped as they are.
+      // triggers of every scope are dropped.
       if (ExtHelper.Count<SyncProviderScopeConfiguration>(allConfigurationsCache) == 1 || scopeConfiguration == null)
-        return storeTriggers;
+        return GetDistinctStoreTriggers(null);
 
       Dictionary<string, List<string>> scopeTriggers = new Dictionary<string, List<string>>();
       foreach (SyncProviderAdapterConfiguration ac in scopeConfiguration.AdapterConfigurations)

@@ -62,7 +62,7 @@ namespace Devart.Data.Synchronization
     {
       List<SyncProviderScopeConfiguration> configurations = new List<SyncProviderScopeConfiguration>();
       using (DbCommand command = connection.CreateCommand("SELECT scope_config, scope_id, scope_knowledge FROM " +
-        connection.GetFullName(SyncObjectType.ScopeInfoTable) + " WHERE :scope_name IS NULL OR scope_name = :scope_name ORDER BY scope_name",
+        connection.GetFullName(SyncObjectType.ScopeInfoTable) + " WHERE scope_name = COALESCE(:scope_name, scope_name) ORDER BY scope_name",
         "scope_name", scopeName))
       using (DbDataReader reader = command.ExecuteReader())
         while (reader.Read())
@@ -79,7 +79,8 @@ namespace Devart.Data.Synchronization
 
     internal static SyncProviderScopeConfiguration Load(SyncConnection connection, string scopeName, bool provisioned)
     {
-      List<SyncProviderScopeConfiguration> configurations = Load(connection, scopeName);
+      List<SyncProviderScopeConfiguration> configurations = connection.StoreExists() ?
+        Load(connection, scopeName) : new List<SyncProviderScopeConfiguration>();
       if (provisioned != (configurations.Count > 0))
         throw new InvalidOperationException(string.Format(provisioned ? "The scope {0} is not provisioned." : "The scope {0} is already provisioned.", scopeName));
       return provisioned ? configurations[0] : null;
