@@ -214,5 +214,88 @@ INSERT INTO product VALUES (1, 'Pen', 1.50, 'north'), (2, 'Ink', 3.00, 'south');
       foreach (string database in new[] { A, B })
         Assert.Equal(0L, Count(database, "SELECT (SELECT count(*) FROM pg_class WHERE relname LIKE '%sync%' OR relname LIKE '%tracking%') + (SELECT count(*) FROM pg_proc WHERE proname LIKE 'product%' OR proname LIKE 'sync%') + (SELECT count(*) FROM pg_trigger WHERE NOT tgisinternal)"));
     }
+
+    class RecordingProvider : PgSqlSyncProvider
+    {
+      public readonly System.Collections.Generic.List<string> Transactions = new System.Collections.Generic.List<string>();
+
+      public RecordingProvider(string scopeName, PgSqlConnection connection) : base(scopeName, connection)
+      {
+      }
+
+      protected override IDbTransaction CreateApplicationTransaction()
+      {
+        IDbTransaction transaction = base.CreateApplicationTransaction();
+        Transactions.Add("apply:" + transaction.IsolationLevel);
+        return transaction;
+      }
+
+      protected override IDbTransaction CreateEnumerationTransaction()
+      {
+        IDbTransaction transaction = base.CreateEnumerationTransaction();
+        Transactions.Add("enumerate:" + transaction.IsolationLevel);
+        return transaction;
+      }
+    }
+
+    [Fact]
+    public void EnumeratesAndAppliesInSerializableTransactions()
+    {
+      Provision("products");
+      RecordingProvider local = new RecordingProvider("products", a), remote = new RecordingProvider("products", b);
+      SyncOrchestrator orchestrator = new SyncOrchestrator();
+      orchestrator.LocalProvider = local;
+      orchestrator.RemoteProvider = remote;
+      orchestrator.Direction = SyncDirectionOrder.Upload;
+      orchestrator.Synchronize();
+      Assert.Equal(new[] { "enumerate:Serializable" }, local.Transactions);
+      Assert.Equal(new[] { "apply:Serializable" }, remote.Transactions);
+    }
+
+    [Fact]
+    public void FilteredScopeSendsOnlyMatchingRows()
+    {
+      DbSyncTableDescription table = PgSqlSyncDescriptionBuilder.GetDescriptionForTable("product", a);
+      DbSyncScopeDescription scope = new DbSyncScopeDescription("north");
+      scope.Tables.Add(table);
+      PgSqlSyncScopeProvisioning provisioning = new PgSqlSyncScopeProvisioning(a, scope);
+      provisioning.Tables[0].FilterColumns.Add(table.Columns[3]);
+      provisioning.Tables[0].FilterClause = "side.region = p_region";
+      PgSqlParameter region = new PgSqlParameter();
+      region.ParameterName = "p_region";
+      region.PgSqlType = PgSqlType.Text;
+      region.Value = "north";
+      provisioning.Tables[0].FilterParameters.Add(region);
+      provisioning.Apply();
+      new PgSqlSyncScopeProvisioning(b, scope).Apply();
+
+      Assert.Equal(1, Synchronize("north", SyncDirectionOrder.Upload).UploadChangesTotal);
+      Assert.Equal("1:Pen:1.50", Rows(B));
+      TestDatabase.Execute(A, "DELETE FROM product; INSERT INTO product VALUES (5, 'Map', 4, 'north'), (6, 'Mug', 4, 'south')");
+      Assert.Equal(2, Synchronize("north", SyncDirectionOrder.Upload).UploadChangesTotal);
+      Assert.Equal("5:Map:4.00", Rows(B));
+    }
+
+    [Fact]
+    public void TableOfKeyColumnsOnlyWithALongNameIsProvisionedAndSynchronized()
+    {
+      string name = "product_tag_with_a_name_long_enough_for_generated_names";
+      TestDatabase.Execute(A, "CREATE TABLE " + name + " (\"TagName\" text, \"Kind\" integer, PRIMARY KEY (\"TagName\", \"Kind\")); INSERT INTO " + name + " VALUES ('red', 1)");
+      DbSyncScopeDescription scope = new DbSyncScopeDescription("tags");
+      scope.Tables.Add(PgSqlSyncDescriptionBuilder.GetDescriptionForTable(name, a));
+      new PgSqlSyncScopeProvisioning(a, scope).Apply();
+      new PgSqlSyncScopeProvisioning(b, scope).Apply();
+      Assert.Equal(3L, Count(B, "SELECT count(*) FROM pg_trigger WHERE NOT tgisinternal"));
+      Assert.Equal(7L, Count(B, "SELECT count(*) FROM pg_proc WHERE proname LIKE 'product_tag%'"));
+
+      TestDatabase.Execute(A, "INSERT INTO " + name + " VALUES ('blue', 2)");
+      Assert.Equal(2, Synchronize("tags", SyncDirectionOrder.Upload).UploadChangesTotal);
+      TestDatabase.Execute(B, "UPDATE " + name + " SET \"Kind\" = \"Kind\" WHERE \"TagName\" = 'red'; DELETE FROM " + name + " WHERE \"TagName\" = 'blue'");
+      Assert.Equal(2, Synchronize("tags", SyncDirectionOrder.Download).DownloadChangesTotal);
+      Assert.Equal("red", TestDatabase.Scalar(A, "SELECT string_agg(\"TagName\", ',') FROM " + name));
+
+      new PgSqlSyncScopeDeprovisioning(b).DeprovisionScope("tags");
+      Assert.Equal(0L, Count(B, "SELECT (SELECT count(*) FROM pg_trigger WHERE NOT tgisinternal) + (SELECT count(*) FROM pg_proc WHERE proname LIKE 'product_tag%')"));
+    }
   }
 }
