@@ -208,7 +208,6 @@ FROM pg_sequences";
       this.transaction = transaction;
     }
 
-    public new PgSqlConnection Connection { get { return connection; } }
     protected override DbConnection DbConnection { get { return connection; } }
     public override IsolationLevel IsolationLevel { get { return transaction.IsolationLevel; } }
 

@@ -143,18 +143,6 @@ namespace Devart.Data.Synchronization
     /// <summary>The arguments FilterClause takes, with the values this scope sends them.</summary>
     public Collection<DbParameter> FilterParameters { get { return filterParameters; } }
 
-    public string ObjectPrefix
-    {
-      get { return syncConnection.ObjectPrefix; }
-      set { syncConnection.ObjectPrefix = value ?? string.Empty; }
-    }
-
-    public string ObjectSchema
-    {
-      get { return syncConnection.ObjectSchema; }
-      set { syncConnection.ObjectSchema = value ?? string.Empty; }
-    }
-
     protected void Apply(DbTransaction transaction)
     {
       syncConnection.BeginConnection();
