@@ -114,9 +114,11 @@ namespace Devart.Data.Synchronization
         {
           connection.Transaction = (DbTransaction)transaction;
           SyncProviderScopeConfiguration configuration = SyncProviderScopeConfiguration.Load(connection, ScopeName, true);
-          using (DbCommand command = connection.CreateCommand("SELECT " + connection.GetFullName(SyncObjectType.Procedure) +
-            "(" + connection.EscapeGuid(new Guid(changes.SourceReplicaId)) + ")"))
+          using (DbCommand command = connection.CreateProcedureCommand(connection.GetFullName(SyncObjectType.Procedure)))
+          {
+            command.Parameters["peer"].Value = changes.SourceReplicaId;
             command.ExecuteNonQuery();
+          }
           List<SyncProviderAdapterConfiguration> adapterConfigurations = configuration.AdapterConfigurations;
           foreach (SyncProviderAdapterConfiguration adapterConfiguration in adapterConfigurations)
             foreach (DataRow row in GetRows(changes, adapterConfiguration, false))
