@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using Devart.Data.PostgreSql;
@@ -29,13 +30,12 @@ INSERT INTO product VALUES (1, 'Pen', 1.50, 'north'), (2, 'Ink', 3.00, 'south');
       b.Dispose();
     }
 
-    DbSyncScopeDescription Provision(string scopeName)
+    void Provision(string scopeName)
     {
       DbSyncScopeDescription scope = new DbSyncScopeDescription(scopeName);
       scope.Tables.Add(PgSqlSyncDescriptionBuilder.GetDescriptionForTable("product", a));
       new PgSqlSyncScopeProvisioning(a, scope).Apply();
       new PgSqlSyncScopeProvisioning(b, scope).Apply();
-      return scope;
     }
 
     SyncOperationStatistics Synchronize(string scopeName, SyncDirectionOrder direction)
@@ -217,7 +217,7 @@ INSERT INTO product VALUES (1, 'Pen', 1.50, 'north'), (2, 'Ink', 3.00, 'south');
 
     class RecordingProvider : PgSqlSyncProvider
     {
-      public readonly System.Collections.Generic.List<string> Transactions = new System.Collections.Generic.List<string>();
+      public readonly List<string> Transactions = new List<string>();
 
       public RecordingProvider(string scopeName, PgSqlConnection connection) : base(scopeName, connection)
       {
