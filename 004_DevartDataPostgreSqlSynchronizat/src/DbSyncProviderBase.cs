@@ -108,6 +108,8 @@ namespace Devart.Data.Synchronization
     public override void ApplyChanges(ChangeBatch changes)
     {
       SyncConnection connection = OpenSyncConnection();
+      // Each row function's parameters are derived once for the batch.
+      Dictionary<string, DbCommand> commands = new Dictionary<string, DbCommand>();
       try
       {
         using (IDbTransaction transaction = CreateApplicationTransaction())
@@ -122,11 +124,11 @@ namespace Devart.Data.Synchronization
           List<SyncProviderAdapterConfiguration> adapterConfigurations = configuration.AdapterConfigurations;
           foreach (SyncProviderAdapterConfiguration adapterConfiguration in adapterConfigurations)
             foreach (DataRow row in GetRows(changes, adapterConfiguration, false))
-              if (ApplyRow(connection, adapterConfiguration.UpdateRowName, adapterConfiguration, row) == 0)
-                ApplyRow(connection, adapterConfiguration.InsertRowName, adapterConfiguration, row);
+              if (ApplyRow(connection, commands, adapterConfiguration.UpdateRowName, adapterConfiguration, row) == 0)
+                ApplyRow(connection, commands, adapterConfiguration.InsertRowName, adapterConfiguration, row);
           for (int i = adapterConfigurations.Count - 1; i >= 0; i--)
             foreach (DataRow row in GetRows(changes, adapterConfigurations[i], true))
-              ApplyRow(connection, adapterConfigurations[i].DeleteRowName, adapterConfigurations[i], row);
+              ApplyRow(connection, commands, adapterConfigurations[i].DeleteRowName, adapterConfigurations[i], row);
           configuration.Knowledge[changes.SourceReplicaId] = changes.Timestamp;
           configuration.SaveKnowledge(connection);
           transaction.Commit();
@@ -134,6 +136,8 @@ namespace Devart.Data.Synchronization
       }
       finally
       {
+        foreach (DbCommand command in commands.Values)
+          command.Dispose();
         connection.Transaction = null;
         connection.EndConnection();
       }
@@ -145,18 +149,19 @@ namespace Devart.Data.Synchronization
       return table == null ? new DataRow[0] : table.Select("sync_row_is_tombstone = " + deleted);
     }
 
-    static int ApplyRow(SyncConnection connection, string functionName, SyncProviderAdapterConfiguration adapterConfiguration, DataRow row)
+    static int ApplyRow(SyncConnection connection, Dictionary<string, DbCommand> commands, string functionName,
+      SyncProviderAdapterConfiguration adapterConfiguration, DataRow row)
     {
-      using (DbCommand command = connection.CreateProcedureCommand(functionName))
+      DbCommand command;
+      if (!commands.TryGetValue(functionName, out command))
+        commands.Add(functionName, command = connection.CreateProcedureCommand(functionName));
+      foreach (DbSyncColumnDescription column in adapterConfiguration.Columns)
       {
-        foreach (DbSyncColumnDescription column in adapterConfiguration.Columns)
-        {
-          string name = connection.GetParameterName(column);
-          if (command.Parameters.Contains(name))
-            command.Parameters[name].Value = row[column.UnquotedName];
-        }
-        return Convert.ToInt32(command.ExecuteScalar());
+        string name = connection.GetParameterName(column);
+        if (command.Parameters.Contains(name))
+          command.Parameters[name].Value = row[column.UnquotedName];
       }
+      return Convert.ToInt32(command.ExecuteScalar());
     }
   }
 }
