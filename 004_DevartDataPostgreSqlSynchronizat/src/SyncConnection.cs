@@ -501,16 +501,18 @@ namespace Devart.Data.Synchronization
     /// </summary>
     public bool TableMatches(DbSyncTableDescription description)
     {
-      List<string> names = new List<string>();
+      DbSyncTableDescription existing = GetTableDescription(description.LocalName, null);
+      int primaryKeys = ExtHelper.Count<DbSyncColumnDescription>(ExtHelper.Where<DbSyncColumnDescription>(existing.Columns, c => c.IsPrimaryKey));
       foreach (DbSyncColumnDescription column in description.Columns)
-        names.Add(column.UnquotedName);
-      if (GetTableDescription(description.LocalName, names).Columns.Count != names.Count)
-        return false;
-      List<string> primaryKeys = GetPrimaryKeys(GetTableName(description.LocalName));
-      foreach (DbSyncColumnDescription column in ExtHelper.Where<DbSyncColumnDescription>(description.Columns, c => c.IsPrimaryKey))
-        if (!primaryKeys.Remove(column.UnquotedName))
+      {
+        List<DbSyncColumnDescription> found = new List<DbSyncColumnDescription>(
+          ExtHelper.Where<DbSyncColumnDescription>(existing.Columns, c => c.UnquotedName == column.UnquotedName));
+        if (found.Count == 0 || found[0].IsPrimaryKey != column.IsPrimaryKey)
           return false;
-      return primaryKeys.Count == 0;
+        if (column.IsPrimaryKey)
+          primaryKeys--;
+      }
+      return primaryKeys == 0;
     }
 
     #endregion

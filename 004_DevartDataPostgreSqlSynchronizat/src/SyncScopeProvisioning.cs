@@ -149,6 +149,8 @@ namespace Devart.Data.Synchronization
       syncConnection.Transaction = transaction;
       try
       {
+        if (!syncConnection.StoreExists())
+          syncConnection.CreateStoreObjects();
         Provision();
       }
       finally
@@ -182,8 +184,6 @@ namespace Devart.Data.Synchronization
       TableTemplateParameters parameters = syncConnection.CreateTableTemplateParameters(table, configuration.TrackingTableName, trackingTableShort,
         tableDescription.Columns, filterColumns, filterParameters, FilterClause);
 
-      if (!syncConnection.StoreExists())
-        syncConnection.CreateStoreObjects();
       if (!syncConnection.TableExists(table))
         syncConnection.CreateObject(SyncObjectType.Table, table, parameters);
       else if (!syncConnection.TableMatches(tableDescription))
