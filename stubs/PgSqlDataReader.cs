@@ -1,5 +1,6 @@
 // Stand-in for the PostgreSQL ADO.NET provider's data reader (Devart.Data.PostgreSql), which can't
-// be had here: it reads through Npgsql, giving date values as DateTime, as the typed DataSets hold them.
+// be had here: it reads through Npgsql, giving date values, and their type in the schema table, as
+// DateTime, as the typed DataSets hold them.
 using System;
 using System.Collections;
 using System.Data.Common;
@@ -64,7 +65,14 @@ namespace Devart.Data.PostgreSql
     public override bool NextResult() { return reader.NextResult(); }
     public override bool Read() { return reader.Read(); }
     public override IEnumerator GetEnumerator() { return new DbEnumerator(this); }
-    public override System.Data.DataTable GetSchemaTable() { return reader.GetSchemaTable(); }
+    public override System.Data.DataTable GetSchemaTable()
+    {
+      System.Data.DataTable schema = reader.GetSchemaTable();
+      foreach (System.Data.DataRow row in schema.Rows)
+        if ((row["DataType"] as Type) == typeof(DateOnly))
+          row["DataType"] = typeof(DateTime);
+      return schema;
+    }
     public override void Close() { reader.Close(); }
   }
 }

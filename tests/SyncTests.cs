@@ -17,8 +17,8 @@ namespace Tests
 
     public SyncTests()
     {
-      TestDatabase.Create(A, @"CREATE TABLE product (id integer PRIMARY KEY, ""Name"" varchar(40) NOT NULL, price numeric(10,2), region text);
-INSERT INTO product VALUES (1, 'Pen', 1.50, 'north'), (2, 'Ink', 3.00, 'south');");
+      TestDatabase.Create(A, @"CREATE TABLE product (id integer PRIMARY KEY, ""Name"" varchar(40) NOT NULL, price numeric(10,2), region text, shipped date);
+INSERT INTO product VALUES (1, 'Pen', 1.50, 'north', '2026-03-01'), (2, 'Ink', 3.00, 'south', '2026-03-02');");
       TestDatabase.Create(B, null);
       a = new PgSqlConnection(TestDatabase.ConnectionString(A));
       b = new PgSqlConnection(TestDatabase.ConnectionString(B));
@@ -59,7 +59,7 @@ INSERT INTO product VALUES (1, 'Pen', 1.50, 'north'), (2, 'Ink', 3.00, 'south');
 
     static string Rows(string database)
     {
-      return (string)TestDatabase.Scalar(database, "SELECT string_agg(id || ':' || \"Name\" || ':' || coalesce(price::text, '-'), ',' ORDER BY id) FROM product");
+      return (string)TestDatabase.Scalar(database, "SELECT string_agg(id || ':' || \"Name\" || ':' || coalesce(price::text, '-') || coalesce(':' || shipped, ''), ',' ORDER BY id) FROM product");
     }
 
     [Fact]
@@ -75,7 +75,7 @@ INSERT INTO product VALUES (1, 'Pen', 1.50, 'north'), (2, 'Ink', 3.00, 'south');
       SyncOperationStatistics second = Synchronize("products", SyncDirectionOrder.UploadAndDownload);
       Assert.Equal(2, second.UploadChangesTotal);
       Assert.Equal(2, second.DownloadChangesTotal);
-      Assert.Equal("1:Pen:2.00,3:Pad:-,4:Cap:9.00", Rows(A));
+      Assert.Equal("1:Pen:2.00:2026-03-01,3:Pad:-,4:Cap:9.00", Rows(A));
       Assert.Equal(Rows(A), Rows(B));
 
       SyncOperationStatistics third = Synchronize("products", SyncDirectionOrder.DownloadAndUpload);
@@ -87,7 +87,7 @@ INSERT INTO product VALUES (1, 'Pen', 1.50, 'north'), (2, 'Ink', 3.00, 'south');
     {
       TestDatabase.Execute(A, "CREATE TABLE \"Item\" (\"ItemId\" integer, code char(4), PRIMARY KEY (\"ItemId\", code))");
       DbSyncTableDescription product = PgSqlSyncDescriptionBuilder.GetDescriptionForTable("product", a);
-      Assert.Equal(new[] { "id", "Name", "price", "region" }, Array.ConvertAll(ToArray(product), c => c.UnquotedName));
+      Assert.Equal(new[] { "id", "Name", "price", "region", "shipped" }, Array.ConvertAll(ToArray(product), c => c.UnquotedName));
       DbSyncColumnDescription name = product.Columns[1], price = product.Columns[2];
       Assert.True(product.Columns[0].IsPrimaryKey && !product.Columns[0].IsNullable);
       Assert.Equal("character varying", name.Type);
@@ -141,7 +141,7 @@ INSERT INTO product VALUES (1, 'Pen', 1.50, 'north'), (2, 'Ink', 3.00, 'south');
     {
       DbSyncScopeDescription scope = new DbSyncScopeDescription("products");
       scope.Tables.Add(PgSqlSyncDescriptionBuilder.GetDescriptionForTable("product", a));
-      TestDatabase.Execute(B, "CREATE TABLE product (id integer, \"Name\" varchar(40) PRIMARY KEY, price numeric(10,2), region text)");
+      TestDatabase.Execute(B, "CREATE TABLE product (id integer, \"Name\" varchar(40) PRIMARY KEY, price numeric(10,2), region text, shipped date)");
       Assert.Throws<InvalidOperationException>(() => new PgSqlSyncScopeProvisioning(b, scope).Apply());
       TestDatabase.Execute(B, "DROP TABLE product; CREATE TABLE product (id integer PRIMARY KEY, title text)");
       Assert.Throws<InvalidOperationException>(() => new PgSqlSyncScopeProvisioning(b, scope).Apply());
@@ -183,7 +183,7 @@ INSERT INTO product VALUES (1, 'Pen', 1.50, 'north'), (2, 'Ink', 3.00, 'south');
       provisioning.Apply();
 
       DbSyncScopeDescription products = PgSqlSyncDescriptionBuilder.GetDescriptionForScope("products", a);
-      Assert.Equal(4, products.Tables[0].Columns.Count);
+      Assert.Equal(5, products.Tables[0].Columns.Count);
       Assert.Equal("Name", products.Tables[0].Columns[1].UnquotedName);
       DbSyncScopeDescription regions = PgSqlSyncDescriptionBuilder.GetDescriptionForScope("regions", "crm", "sync", a);
       Assert.Equal(new[] { "id", "region" }, Array.ConvertAll(ToArray(regions.Tables[0]), c => c.UnquotedName));
@@ -270,7 +270,7 @@ INSERT INTO product VALUES (1, 'Pen', 1.50, 'north'), (2, 'Ink', 3.00, 'south');
       new PgSqlSyncScopeProvisioning(b, scope).Apply();
 
       Assert.Equal(1, Synchronize("north", SyncDirectionOrder.Upload).UploadChangesTotal);
-      Assert.Equal("1:Pen:1.50", Rows(B));
+      Assert.Equal("1:Pen:1.50:2026-03-01", Rows(B));
       TestDatabase.Execute(A, "DELETE FROM product; INSERT INTO product VALUES (5, 'Map', 4, 'north'), (6, 'Mug', 4, 'south')");
       Assert.Equal(2, Synchronize("north", SyncDirectionOrder.Upload).UploadChangesTotal);
       Assert.Equal("5:Map:4.00", Rows(B));
