@@ -6,6 +6,7 @@ using Devart.Data.PostgreSql;
 using Devart.Data.PostgreSql.Synchronization;
 using Microsoft.Synchronization;
 using Microsoft.Synchronization.Data;
+using Npgsql;
 using Xunit;
 
 namespace Tests
@@ -54,7 +55,13 @@ INSERT INTO product VALUES (1, 'Pen', 1.50, 'north', '2026-03-01'), (2, 'Ink', 3
 
     static long Functions(string database, string pattern)
     {
-      return Count(database, "SELECT count(*) FROM pg_proc WHERE proname LIKE '" + pattern + "'");
+      using (NpgsqlConnection connection = new NpgsqlConnection(TestDatabase.ConnectionString(database)))
+      {
+        connection.Open();
+        NpgsqlCommand command = new NpgsqlCommand("SELECT count(*) FROM pg_proc WHERE proname LIKE @pattern", connection);
+        command.Parameters.AddWithValue("pattern", pattern);
+        return (long)command.ExecuteScalar();
+      }
     }
 
     static string Rows(string database)
