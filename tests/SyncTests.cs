@@ -55,13 +55,7 @@ INSERT INTO product VALUES (1, 'Pen', 1.50, 'north', '2026-03-01'), (2, 'Ink', 3
 
     static long Functions(string database, string pattern)
     {
-      using (NpgsqlConnection connection = new NpgsqlConnection(TestDatabase.ConnectionString(database)))
-      {
-        connection.Open();
-        NpgsqlCommand command = new NpgsqlCommand("SELECT count(*) FROM pg_proc WHERE proname LIKE @pattern", connection);
-        command.Parameters.AddWithValue("pattern", pattern);
-        return (long)command.ExecuteScalar();
-      }
+      return (long)TestDatabase.Scalar(database, "SELECT count(*) FROM pg_proc WHERE proname LIKE @pattern", new NpgsqlParameter("pattern", pattern));
     }
 
     static string Rows(string database)

@@ -42,12 +42,14 @@ namespace Tests
       }
     }
 
-    public static object Scalar(string database, string sql)
+    public static object Scalar(string database, string sql, params NpgsqlParameter[] parameters)
     {
       using (NpgsqlConnection connection = new NpgsqlConnection(ConnectionString(database)))
       {
         connection.Open();
-        return new NpgsqlCommand(sql, connection).ExecuteScalar();
+        NpgsqlCommand command = new NpgsqlCommand(sql, connection);
+        command.Parameters.AddRange(parameters);
+        return command.ExecuteScalar();
       }
     }
   }
