@@ -39,8 +39,8 @@ namespace Devart.Data.PostgreSql.Synchronization
     }
 
     /// <summary>
-    /// This collects the triggers of every other scope, keyed by table. Only the first adapter seen
-    /// for a table contributes its trigger names.
+    /// This collects the triggers of every scope but the one given (of every scope when none is
+    /// given), keyed by table. Only the first adapter seen for a table contributes its trigger names.
     /// </summary>
     private Dictionary<string, List<string>> GetDistinctStoreTriggers(SyncProviderScopeConfiguration exceptConfiguration)
     {
