@@ -286,7 +286,7 @@ namespace Devart.Data.PostgreSql.Synchronization
     /// In the trigger collection, the schema sits in the second position and the table name in the
     /// seventh.
     /// </summary>
-    protected override string[] GetTriggerContstraints(string name)
+    protected override string[] GetTriggerConstraints(string name)
     {
       string schema, table;
       ParseObjectName(name, out schema, out table);
@@ -425,11 +425,11 @@ WHERE
       return string.Format("{0} {1}", filterParameter.ParameterName, PgSqlUtils.PgSqlTypeToString(((PgSqlParameter)filterParameter).PgSqlType));
     }
 
-    protected override string GenerateTemplate(string tempalteName, string objectName, object parameters)
+    protected override string GenerateTemplate(string templateName, string objectName, object parameters)
     {
       // The object's name is injected first, then the remaining template values come from the
       // parameters object's properties.
-      return GetTemplate(tempalteName).InjectSingleValue("Name", objectName).Inject(parameters);
+      return GetTemplate(templateName).InjectSingleValue("Name", objectName).Inject(parameters);
     }
 
     protected override string[] GetProcedureConstraints(string name)

@@ -101,14 +101,14 @@ namespace Devart.Data.Synchronization
     protected abstract string[] GetTableConstraints(string name);
     protected abstract string[] GetSequenceConstraints(string name);
     protected abstract string[] GetProcedureConstraints(string name);
-    protected abstract string[] GetTriggerContstraints(string name);
+    protected abstract string[] GetTriggerConstraints(string name);
     protected abstract string GetProceduresSchemaCollectionName();
     protected abstract void DeriveParameters(IDbCommand command);
     protected abstract void GetDataType(DataRow columnDesc, out string type, out int length, out int precision, out int scale, out bool nullable);
     protected abstract List<string> GetPrimaryKeys(string tableName);
     protected abstract string GetColumnTypeDefinition(DbSyncColumnDescription column);
     protected abstract string GetFilterParameterDefinition(DbParameter filterParameter);
-    protected abstract string GenerateTemplate(string tempalteName, string objectName, object parameters);
+    protected abstract string GenerateTemplate(string templateName, string objectName, object parameters);
 
     public virtual string EscapeString(string value)
     {
@@ -391,7 +391,7 @@ namespace Devart.Data.Synchronization
     {
       string schema, trigger;
       ParseObjectName(triggerName, out schema, out trigger);
-      foreach (DataRow row in GetSchema("Triggers", GetTriggerContstraints(tableName)).Rows)
+      foreach (DataRow row in GetSchema("Triggers", GetTriggerConstraints(tableName)).Rows)
         if ((string)row["Name"] == trigger)
           return true;
       return false;
