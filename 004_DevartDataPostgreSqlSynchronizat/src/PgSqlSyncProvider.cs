@@ -18,7 +18,7 @@ namespace Devart.Data.PostgreSql.Synchronization
     /// <summary>
     /// Initializes a new instance of the PgSqlSyncProvider class.
     /// </summary>
-    public PgSqlSyncProvider() : base((string)null, (DbConnection)null)
+    public PgSqlSyncProvider() : base(null, null)
     {
     }
 
@@ -73,7 +73,7 @@ namespace Devart.Data.PostgreSql.Synchronization
     {
       // Application runs in a serializable transaction. A concurrent writer that conflicts can
       // make the commit fail, and the caller must be ready to retry.
-      return (PgSqlTransaction)Connection.BeginTransaction(IsolationLevel.Serializable);
+      return Connection.BeginTransaction(IsolationLevel.Serializable);
     }
 
     /// <summary>
@@ -84,7 +84,7 @@ namespace Devart.Data.PostgreSql.Synchronization
     {
       // Enumeration also uses serializable isolation, so the changes read in one batch come from a
       // single snapshot.
-      return (PgSqlTransaction)Connection.BeginTransaction(IsolationLevel.Serializable);
+      return Connection.BeginTransaction(IsolationLevel.Serializable);
     }
   }
 
@@ -301,7 +301,7 @@ namespace Devart.Data.PostgreSql.Synchronization
     {
       // DeriveParameters reads the function's signature from the server, so the connection has to
       // be open first.
-      if (command.Connection.State != System.Data.ConnectionState.Open)
+      if (command.Connection.State != ConnectionState.Open)
         command.Connection.Open();
       PgSqlCommandBuilder.DeriveParameters((PgSqlCommand)command);
       foreach (DbParameter parameter in command.Parameters)
@@ -319,10 +319,10 @@ namespace Devart.Data.PostgreSql.Synchronization
     protected override void GetDataType(DataRow columnDesc, out string type, out int length, out int precision, out int scale, out bool nullable)
     {
       type = (string)columnDesc["TypeName"];
-      length = columnDesc.IsNull("Length") ? 0 : ((int)(columnDesc["Length"]) < 0 ? 0 : (int)(columnDesc["Length"]));
-      precision = columnDesc.IsNull("Precision") ? 0 : (int)(columnDesc["Precision"]);
-      scale = columnDesc.IsNull("Scale") ? 0 : (int)(columnDesc["Scale"]);
-      nullable = string.Equals(columnDesc["nullable"].ToString(), "false", StringComparison.InvariantCultureIgnoreCase) ? false : true;
+      length = columnDesc.IsNull("Length") ? 0 : ((int)columnDesc["Length"] < 0 ? 0 : (int)columnDesc["Length"]);
+      precision = columnDesc.IsNull("Precision") ? 0 : (int)columnDesc["Precision"];
+      scale = columnDesc.IsNull("Scale") ? 0 : (int)columnDesc["Scale"];
+      nullable = !string.Equals(columnDesc["nullable"].ToString(), "false", StringComparison.InvariantCultureIgnoreCase);
     }
 
     /// <summary>
@@ -332,7 +332,7 @@ namespace Devart.Data.PostgreSql.Synchronization
     public override TableTemplateParameters CreateTableTemplateParameters(string tableName, string trackingTableName, string trackingTableNameShort,
       IEnumerable<DbSyncColumnDescription> columns, IEnumerable<DbSyncColumnDescription> filterColumns, IEnumerable<DbParameter> filterParameters, string filterClause)
     {
-      IEnumerable<DbSyncColumnDescription> primaryKeyColumns = ExtHelper.Where<DbSyncColumnDescription>(columns, c => (c.IsPrimaryKey));
+      IEnumerable<DbSyncColumnDescription> primaryKeyColumns = ExtHelper.Where<DbSyncColumnDescription>(columns, c => c.IsPrimaryKey);
 
       TableTemplateParameters parameters = base.CreateTableTemplateParameters(tableName, trackingTableName, trackingTableNameShort,
         columns, filterColumns, filterParameters, filterClause);
