@@ -12,10 +12,9 @@ namespace Devart.Data.PostgreSql.ReportingServices.Design
             if (m_command == null)
                 return false;
 
-            CommandType textType = m_command.CommandType;
             // Text commands get the plain query editor; stored procedures and direct table access
             // share the stored-procedure editor; any other kind returns false.
-            switch (textType)
+            switch (m_command.CommandType)
             {
                 case CommandType.Text:
                     return InitQueryDesigner();
