@@ -144,8 +144,8 @@ namespace Devart.Data.PostgreSql.AnalysisServices
         case "UniqueKeyColumns":
           // Unique keys are read from the index collections, so rows for every index are returned,
           // not just unique ones.
-          string schemaName = collectionName == "UniqueKeys" ? "Indexes" : "IndexColumns";
-          dataTable = dbConnection.GetSchema(schemaName, restrictionValues);
+          string indexCollectionName = collectionName == "UniqueKeys" ? "Indexes" : "IndexColumns";
+          dataTable = dbConnection.GetSchema(indexCollectionName, restrictionValues);
           dataTable.Columns["Schema"].ColumnName = "SchemaName";
           dataTable.Columns["Table"].ColumnName = "TableName";
           dataTable.Columns["Name"].ColumnName = "ColumnName";
