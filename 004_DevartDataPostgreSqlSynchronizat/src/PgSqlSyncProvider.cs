@@ -293,11 +293,11 @@ namespace Devart.Data.PostgreSql.Synchronization
       return new string[] { null, schema, null, null, null, null, table};
     }
 
-   /// <summary>
-   /// Derived names are lowercased and lose a leading "p_". This lets function arguments written as
-   /// p_x bind to the same parameter names the sync logic uses.
-   /// </summary>
-   protected override void DeriveParameters(IDbCommand command)
+    /// <summary>
+    /// Derived names are lowercased and lose a leading "p_". This lets function arguments written as
+    /// p_x bind to the same parameter names the sync logic uses.
+    /// </summary>
+    protected override void DeriveParameters(IDbCommand command)
     {
       // DeriveParameters reads the function's signature from the server, so the connection has to
       // be open first.
@@ -405,7 +405,7 @@ WHERE
         case "numeric":
           columnLength = string.Format("({0},{1})", column.Precision, column.Scale);
           break;
-          case "character varying":
+        case "character varying":
         case "varchar":
         case "character":
         case "char":

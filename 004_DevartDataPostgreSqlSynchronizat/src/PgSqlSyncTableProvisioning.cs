@@ -9,7 +9,7 @@ namespace Devart.Data.PostgreSql.Synchronization
   /// Provides functionality of provisioning synchronization scope for tables.
   /// </summary>
   public class PgSqlSyncTableProvisioning : SyncTableProvisioning
-    {
+  {
     /// <summary>
     /// Initializes a new instance of the PgSqlSyncTableProvisioning class with the specified table description and specified connection. 
     /// </summary>
