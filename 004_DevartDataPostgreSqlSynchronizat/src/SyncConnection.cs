@@ -30,7 +30,7 @@ namespace Devart.Data.Synchronization
     InsertTrigger,
     UpdateTrigger,
     DeleteTrigger,
-    // A trigger of the table's own, on no sync event; the jobs create none, so it has no template.
+    // A trigger of the table's own, on no sync event; provisioning creates none, so it has no template.
     Trigger,
     SelectChanges,
     InsertRow,
