@@ -344,8 +344,7 @@ namespace Devart.Data.PostgreSql.Synchronization
       if (string.IsNullOrEmpty(parameters.TableUpdateColumns))
         parameters.TableUpdateColumns = GetColumnEqualParametersList(string.Empty, primaryKeyColumns, ", ");
 
-      // The primary key condition joins the columns with AND, for example "\"a\" = :a AND \"b\" =
-      // :b".
+      // The primary key condition joins the columns with AND, for example "a" = p_a AND "b" = p_b.
       parameters.TablePrimaryKeyCondition = GetColumnEqualParametersList(string.Empty, primaryKeyColumns, " AND ");
       return parameters;
     }
