@@ -158,7 +158,7 @@ namespace Devart.Data.PostgreSql.Synchronization
         {
           DataRow argInfo = argsInfo.Rows[i];
           // DIRECTION
-          if (((string)argInfo[9]) == "IN")
+          if ((string)argInfo[9] == "IN")
           {
             // For PostgreSQL, we only need the args type, instead of name.
             if (args.Length > 0)
